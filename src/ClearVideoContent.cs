@@ -1,0 +1,17 @@
+using EasyAR;
+using UnityEngine;
+
+public class ClearVideoContent : MonoBehaviour
+{
+    public GameObject Content;
+
+    public void Delete_All_Component()
+    {
+        int k = Content.transform.childCount;
+        for (int j = k - 1; j >= 0; j--)
+        {
+            Destroy(Content.transform.GetChild(j).gameObject);
+        }
+
+    }
+}

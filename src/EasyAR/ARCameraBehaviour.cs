@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace EasyAR
+{
+    [AddComponentMenu ("EasyAR/EasyAR ARCamera")]
+    [RequireComponent (typeof (Camera))]
+    [DisallowMultipleComponent]
+    public class ARCameraBehaviour : ARCameraBaseBehaviour
+    {
+    }
+}

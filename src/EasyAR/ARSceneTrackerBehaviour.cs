@@ -1,0 +1,9 @@
+using System;
+
+namespace EasyAR
+{
+    [Serializable]
+    public class ARSceneTrackerBehaviour : ARSceneTrackerBaseBehaviour
+    {
+    }
+}

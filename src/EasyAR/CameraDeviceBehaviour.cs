@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace EasyAR
+{
+    [AddComponentMenu("EasyAR/EasyAR CameraDevice")]
+    public class CameraDeviceBehaviour : CameraDeviceBaseBehaviour
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+namespace EasyAR
+{
+    [AddComponentMenu ("EasyAR/EasyAR CloudRecognizer")]
+    public class CloudRecognizerBehaviour : CloudRecognizerBaseBehaviour
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace EasyAR
+{
+    public class ObjectTargetBehaviour : ObjectTargetBaseBehaviour
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace EasyAR
+{
+    [AddComponentMenu ("EasyAR/EasyAR ObjectTracker")]
+    public class ObjectTrackerBehaviour : ObjectTrackerBaseBehaviour
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+namespace EasyAR
+{
+    [AddComponentMenu ("EasyAR/EasyAR QRCodeScanner")]
+    public class QRCodeScannerBehaviour : QRCodeScannerBaseBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using EasyAR;
+
+namespace EasyAR
+{
+    [AddComponentMenu("EasyAR/EasyAR RealityPlane")]
+    public class RealityPlaneBehaviour : RealityPlaneBaseBehaviour
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace EasyAR
+{
+    [AddComponentMenu ("EasyAR/EasyAR Recorder")]
+    public class RecorderBehaviour : RecorderBaseBehaviour
+    {
+    }
+}

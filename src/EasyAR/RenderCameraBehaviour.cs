@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace EasyAR
+{
+    [AddComponentMenu ("EasyAR/EasyAR RenderCamera")]
+    [RequireComponent (typeof (Camera))]
+    [DisallowMultipleComponent]
+    public class RenderCameraBehaviour : RenderCameraBaseBehaviour
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using EasyAR;
+using UnityEngine;
+
+namespace EasyAR
+{
+    [AddComponentMenu ("EasyAR/EasyAR Video Player")]
+    public class VideoPlayerBehaviour : VideoPlayerBaseBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class exitButton : MonoBehaviour
+{
+    public void EXIT()
+    {
+        Application.Quit();
+    }
+}
