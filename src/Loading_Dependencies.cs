@@ -26,7 +26,7 @@ public class Loading_Dependencies : MonoBehaviour
         {
 
             APP_Path = Application.persistentDataPath;
-            string AssetDownloadURL = "http://203.0.113.10:8060/alldata.aspx";
+            string AssetDownloadURL = ServerSetting.Address + "/alldata.aspx";
             www = new WWW(AssetDownloadURL);
             www.threadPriority = UnityEngine.ThreadPriority.High;
             while (!www.isDone)

@@ -32,27 +32,71 @@ public class Menu_Manager : MonoBehaviour
 
             Is_Opened = false;
             Menu_Button.GetComponent<Image>().sprite = Positive;
-            Destroy(_1.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_1.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _1.SetActive(false);
-            Destroy(_2.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_2.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _2.SetActive(false);
-            Destroy(_3.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_3.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _3.SetActive(false);
-            Destroy(_4.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_4.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _4.SetActive(false);
-            Destroy(_5.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_5.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _5.SetActive(false);
-            Destroy(_6.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_6.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _6.SetActive(false);
-            Destroy(_7.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_7.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _7.SetActive(false);
-            Destroy(_8.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_8.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _8.SetActive(false);
-            Destroy(_9.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_9.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _9.SetActive(false);
-            Destroy(_10.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_10.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _10.SetActive(false);
-            Destroy(_11.transform.GetChild(0).gameObject);
+            try
+            {
+                Destroy(_11.transform.GetChild(0).gameObject);
+            }
+            catch { }
             _11.SetActive(false);
             AN.Play("CloseRightButtons");
         }

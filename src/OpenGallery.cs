@@ -18,7 +18,7 @@ public class OpenGallery : MonoBehaviour
 
 
         {
-            string AssetDownloadURL = "http://203.0.113.10:8060/alldata.aspx?img=" + URL.Replace("IMG", string.Empty).Trim();
+            string AssetDownloadURL = ServerSetting.Address + "/alldata.aspx?img=" + URL.Replace("IMG", string.Empty).Trim();
             WWW www = new WWW(AssetDownloadURL);
             www.threadPriority = ThreadPriority.High;
             while (!www.isDone)
@@ -42,7 +42,7 @@ public class OpenGallery : MonoBehaviour
                 GameObject TMPOS = Instantiate(Perfab.gameObject);
                 TMPOS.transform.SetParent(Content.transform, false);
                 TMPOS.transform.position = new Vector3(TMPOS.transform.position.x, TMPOS.transform.position.y, 0);
-                TMPOS.transform.GetComponent<loadIMG>().BundlePath = "http://203.0.113.10:8060/files/" + URL + "/";
+                TMPOS.transform.GetComponent<loadIMG>().BundlePath = ServerSetting.Address + "/files/" + URL + "/";
                 TMPOS.transform.GetComponent<loadIMG>().IMG_Name = TMP[0];
                 TMPOS.transform.GetComponent<loadIMG>().Image_SubFolder = URL.Trim();
                 TMPOS.transform.GetComponent<UnityEngine.UI.AspectRatioFitter>().aspectRatio = float.Parse(TMP[1]) / float.Parse(TMP[2]);

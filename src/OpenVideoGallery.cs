@@ -23,7 +23,7 @@ public class OpenVideoGallery : MonoBehaviour
 		Delete_All_Component();
 		// The server is asked for the list by the id with the "VID" marker removed, but files are
 		// fetched from the folder named by the full URL value.
-		String URLL = "http://203.0.113.10:8060/alldata.aspx?vid=" + URL.Replace("VID", string.Empty).Trim();
+		String URLL = ServerSetting.Address + "/alldata.aspx?vid=" + URL.Replace("VID", string.Empty).Trim();
 		WWW ss = new WWW(URLL);
 		ss.threadPriority = ThreadPriority.High;
 		// Busy-waits on the main thread, so the frame freezes until the reply arrives.
@@ -50,7 +50,7 @@ public class OpenVideoGallery : MonoBehaviour
 					RenderTexture PLAYER_TEMP = new RenderTexture(RenderTemp);
 
 					VID.transform.position = new Vector3(VID.transform.position.x, VID.transform.position.y, 0);
-					VID.transform.GetComponent<FastDownloader>().downloadUrl = "http://203.0.113.10:8060/files/" + URL + "/";
+					VID.transform.GetComponent<FastDownloader>().downloadUrl = ServerSetting.Address + "/files/" + URL + "/";
 					VID.transform.GetComponent<FastDownloader>().newFileName = Inner[0].Trim();
 					VID.transform.GetComponent<FastDownloader>().Video_SubFolder = URL.Trim();
 					// Throws if a record has fewer than three fields or a non-numeric size.

@@ -21,7 +21,7 @@ public class PathChanger : MonoBehaviour {
     {
       
         print(Application.persistentDataPath);
-        var url = "http://203.0.113.10:8060/alldata.aspx";
+        var url = ServerSetting.Address + "/alldata.aspx";
         var downloader = new WWW(url);
         downloader.threadPriority = ThreadPriority.High;
         while (!downloader.isDone) { }
