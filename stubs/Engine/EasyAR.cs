@@ -55,15 +55,13 @@ namespace EasyAR
     public class ARBuilder
     {
         public static readonly ARBuilder Instance = new ARBuilder();
-        bool keyAccepted;
 
         // No licence server can be asked here: every key is refused.
         public void InitializeEasyAR(string key)
         {
-            keyAccepted = false;
             Debug.LogError("EasyAR: the licence key is not valid");
         }
 
-        public bool EasyBuild() { return keyAccepted; }
+        public bool EasyBuild() { return false; }
     }
 }

@@ -23,16 +23,11 @@ namespace UnityEngine
                 go.transform.Detach();
                 go.destroyed = true;
             }
-            else if (obj is Component c && !(c is Transform))
-            {
-                c.gameObject.components.Remove(c);
-            }
         }
 
         public static void DontDestroyOnLoad(Object target)
         {
-            if (target is GameObject go) go.kept = true;
-            else if (target is Component c) c.gameObject.kept = true;
+            ((GameObject)target).kept = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -94,9 +89,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public static void print(object message) { Debug.Log(message); }
     }

@@ -26,9 +26,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
-
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        public Quaternion(float x, float y, float z, float w) { }
     }
 
     public static class Debug
@@ -82,9 +80,9 @@ namespace UnityEngine
 
     public class Sprite : Object { }
 
-    public class Camera : Behaviour { }
+    public class Camera : Component { }
 
-    public class Animator : Behaviour
+    public class Animator : Component
     {
         internal readonly SortedDictionary<int, string> states = new SortedDictionary<int, string>();
 

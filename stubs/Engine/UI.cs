@@ -31,7 +31,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Video
 {
-    public class VideoPlayer : Behaviour
+    public class VideoPlayer : Component
     {
         public string url;
         public RenderTexture targetTexture;
