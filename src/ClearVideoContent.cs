@@ -10,6 +10,7 @@ public class ClearVideoContent : MonoBehaviour
         int k = Content.transform.childCount;
         for (int j = k - 1; j >= 0; j--)
         {
+            Destroy(Content.transform.GetChild(j).Find("Video").GetComponent<UnityEngine.UI.RawImage>().texture);
             Destroy(Content.transform.GetChild(j).gameObject);
         }
 

@@ -67,10 +67,10 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + tt2[0].Trim());
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
                         if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(Application.persistentDataPath + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
 
                         WebClient client2 = new WebClient();
                         client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
@@ -89,11 +89,11 @@ public class Loading_Dependencies : MonoBehaviour
                     CheckFileName(tt3[0].Trim().Replace(".jpg", string.Empty));
 
 
-                    if (!System.IO.File.Exists(Application.persistentDataPath + "/" + tt3[0].Trim().Replace(".jpg", string.Empty)))
+                    if (!System.IO.File.Exists(APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty)))
                     {
                         WebClient client3 = new WebClient();
                         client3.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                            Application.persistentDataPath + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
+                            APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
 
 
                         while (client3.IsBusy)
@@ -104,14 +104,14 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
                         if (Data.Length != int.Parse(tt3[1])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(Application.persistentDataPath + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
+                            System.IO.File.Delete(APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
 
                         WebClient client3 = new WebClient();
                         client3.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                            Application.persistentDataPath + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
+                            APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
 
 
                         while (client3.IsBusy)
@@ -138,10 +138,10 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + tt2[0].Trim());
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
                         if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(Application.persistentDataPath + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
 
                         WebClient client2 = new WebClient();
                         client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
@@ -156,11 +156,11 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     string[] tt3 = tt[2].Trim().Split(new string[] { "-" }, System.StringSplitOptions.None);
                     CheckFileName(tt3[0].Trim());
-                    if (!System.IO.File.Exists(Application.persistentDataPath + "/" + tt3[0].Trim()))
+                    if (!System.IO.File.Exists(APP_Path + "/" + tt3[0].Trim()))
                     {
                         WebClient client2 = new WebClient();
                         client2.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                            Application.persistentDataPath + "/" + tt3[0].Trim());
+                            APP_Path + "/" + tt3[0].Trim());
 
                         while (client2.IsBusy)
                         {
@@ -170,13 +170,13 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + tt3[0].Trim());
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt3[0].Trim());
                         if (Data.Length != int.Parse(tt3[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(Application.persistentDataPath + "/" + tt3[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + tt3[0].Trim());
                             WebClient client2 = new WebClient();
                             client2.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                                Application.persistentDataPath + "/" + tt3[0].Trim());
+                                APP_Path + "/" + tt3[0].Trim());
 
                             while (client2.IsBusy)
                             {
@@ -203,10 +203,10 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + tt2[0].Trim());
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
                         if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(Application.persistentDataPath + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
 
                             //At that point we have to download the file from website
                             WebClient client2 = new WebClient();
@@ -239,10 +239,10 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + tt2[0].Trim());
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
                         if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(Application.persistentDataPath + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
 
                             //At that point we have to download the file from website
                             WebClient client2 = new WebClient();

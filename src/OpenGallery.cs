@@ -39,6 +39,7 @@ public class OpenGallery : MonoBehaviour
 
                 string[] TMP = new string[10];
                 TMP = pics[i].Split(new string[] { "-" }, System.StringSplitOptions.None);
+                if (TMP.Length < 3) continue;
                 GameObject TMPOS = Instantiate(Perfab.gameObject);
                 TMPOS.transform.SetParent(Content.transform, false);
                 TMPOS.transform.position = new Vector3(TMPOS.transform.position.x, TMPOS.transform.position.y, 0);

@@ -75,6 +75,7 @@ public class OpenVideoGallery : MonoBehaviour
 		// Goes backwards so child indexes stay valid while destroying.
 		for (int i = n - 1; i >= 0; i--)
 		{
+			Destroy(Content.transform.GetChild(i).Find("Video").GetComponent<RawImage>().texture);
 			Destroy(Content.transform.GetChild(i).gameObject);
 		}
 	}

@@ -6,6 +6,7 @@ using Sample;
 using System.Net;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 public class PathChanger : MonoBehaviour {
     
@@ -69,8 +70,10 @@ public class PathChanger : MonoBehaviour {
             print (ALL[j].Trim()); 
             string[] One = new string[10];
             One =ALL[j].Trim().Split(new[] { "{,,,}" }, StringSplitOptions.None);
+            if (One.Length < 2) continue;
 
             string[] url_bundle = One[0].Trim().Split(new[] { "-" }, StringSplitOptions.None);
+            if (!IsInDataPath(url_bundle[0].Trim())) continue;
             if (One[1] == "3d")
             {
                 var testingAR = GO_3d;
@@ -100,6 +103,7 @@ public class PathChanger : MonoBehaviour {
                     }
                 }
                 string[] url_sub = One[2].Trim().Split(new[] { "-" }, StringSplitOptions.None);
+                if (!IsInDataPath(url_sub[0].Trim().Replace(".jpg", string.Empty))) continue;
                 if (!System.IO.File.Exists(Application.persistentDataPath + "/" + url_sub[0].Trim().Replace(".jpg", string.Empty)))
                 {
                     using (var client = new WebClient())
@@ -125,9 +129,9 @@ public class PathChanger : MonoBehaviour {
                 }
                 
                 string[] A_3D = One[3].Trim().Split(new[] { ";,;" }, StringSplitOptions.None);
-                Vector3 Pos = new Vector3(float.Parse(A_3D[1].Trim().Split(','). GetValue(0).ToString()), float.Parse(A_3D[1].Trim().Split(','). GetValue(1).ToString()), float.Parse(A_3D[1].Trim().Split(','). GetValue(2).ToString()));
+                Vector3 Pos = new Vector3(float.Parse(A_3D[1].Trim().Split(','). GetValue(0).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[1].Trim().Split(','). GetValue(1).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[1].Trim().Split(','). GetValue(2).ToString(), CultureInfo.InvariantCulture));
                 print(Pos);
-                Vector3 LPos = new Vector3(float.Parse(A_3D[3].Trim().Split(','). GetValue(0).ToString()), float.Parse(A_3D[3].Trim().Split(','). GetValue(1).ToString()), float.Parse(A_3D[3].Trim().Split(','). GetValue(2).ToString()));
+                Vector3 LPos = new Vector3(float.Parse(A_3D[3].Trim().Split(','). GetValue(0).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[3].Trim().Split(','). GetValue(1).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[3].Trim().Split(','). GetValue(2).ToString(), CultureInfo.InvariantCulture));
                 print(LPos);
                 
                 string[] A_32 = One[4].Trim().Split(new[] { ";,;" }, StringSplitOptions.None);
@@ -145,7 +149,7 @@ public class PathChanger : MonoBehaviour {
                     }
                     catch
                     {
-                       
+                        testingAR.transform.GetComponent<SampleImageTargetBehaviour>()._Bool[a32] = false;
                     }
                 }
                 testingAR.transform.GetComponent<ImageTargetBehaviour>().Path = Application.persistentDataPath + "/" +url_bundle[0].Trim();
@@ -158,7 +162,7 @@ public class PathChanger : MonoBehaviour {
                 MyObj.transform.localPosition = Pos;
                 MyObj.transform.localEulerAngles = new Vector3(0, 0, 0);
                 MyObj.transform.Rotate(LPos);
-                MyObj.transform.localScale = new Vector3(float.Parse(A_3D[2].Trim().Split(','). GetValue(0).ToString()) / 10.0f, float.Parse(A_3D[2].Trim().Split(','). GetValue(1).ToString()) / 10.0f, float.Parse(A_3D[2].Trim().Split(','). GetValue(2).ToString()) / 10.0f);
+                MyObj.transform.localScale = new Vector3(float.Parse(A_3D[2].Trim().Split(','). GetValue(0).ToString(), CultureInfo.InvariantCulture) / 10.0f, float.Parse(A_3D[2].Trim().Split(','). GetValue(1).ToString(), CultureInfo.InvariantCulture) / 10.0f, float.Parse(A_3D[2].Trim().Split(','). GetValue(2).ToString(), CultureInfo.InvariantCulture) / 10.0f);
                 myLoadedAssetBundle.Unload(false);
             }
             else if (One[1] == "image")
@@ -191,6 +195,7 @@ public class PathChanger : MonoBehaviour {
                     }
                 }
                 string[] url_sub = One[2].Trim().Split(new[] { "-" }, StringSplitOptions.None);
+                if (!IsInDataPath(url_sub[0].Trim())) continue;
                 if (!System.IO.File.Exists(Application.persistentDataPath + "/" + url_sub[0].Trim()))
                 {
                     using (var client = new WebClient())
@@ -233,7 +238,7 @@ public class PathChanger : MonoBehaviour {
                     }
                     catch
                     {
-
+                        testingAR.transform.GetComponent<SampleImageTargetBehaviour>()._Bool[a32] = false;
                     }
                 }
                 testingAR.transform.GetComponent<ImageTargetBehaviour>().Path = Application.persistentDataPath + "/" + url_bundle[0].Trim();
@@ -295,7 +300,7 @@ public class PathChanger : MonoBehaviour {
                     }
                     catch
                     {
-
+                        testingAR2.transform.GetComponent<SampleImageTargetBehaviour>()._Bool[a32] = false;
                     }
                 }
                 string[] url_sub = One[2].Trim().Split(new[] { "-" }, StringSplitOptions.None);
@@ -311,6 +316,13 @@ public class PathChanger : MonoBehaviour {
 			 Destroy(GO_image);
 			 Destroy(GO_video);
 			 Destroy(GO_360Image);
+    }
+
+    // A listed file name must stay inside the app's data folder.
+    private bool IsInDataPath(string name)
+    {
+        string root = Path.GetFullPath(Application.persistentDataPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        return Path.GetFullPath(Application.persistentDataPath + "/" + name).StartsWith(root, StringComparison.Ordinal);
     }
    
     void Start()

@@ -24,12 +24,12 @@ public class clicked : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        if (IsPlaying == false)
+            TareApart();
 
     }// Update is called once per frame
     void Update()
     {
-        if (IsPlaying == false)
-            TareApart();
 
     }
 

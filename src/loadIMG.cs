@@ -17,6 +17,8 @@ public class loadIMG : MonoBehaviour
             return;
         Is_Started = false;
         string FilePath = Application.persistentDataPath + "/" + Image_SubFolder + "/" + IMG_Name;
+        if (!Path.GetFullPath(FilePath).StartsWith(Path.GetFullPath(Application.persistentDataPath + "/"), System.StringComparison.Ordinal))
+            return;
         if (!File.Exists(FilePath))
         {
             using (var client = new WebClient())

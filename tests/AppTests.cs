@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -36,14 +37,14 @@ public class AppTests : IDisposable
         Write("files/IMG7/b.jpg", "b");
         Write("files/VID7/v.mp4", "video");
         Write("files/VID7/w.mp4", "other");
-        Write("img/7.txt", "a.jpg-2-1{;;;}b.jpg-1-2");
+        Write("img/7.txt", "a.jpg-2-1{;;;}b.jpg-1-2{;;;}");
         Write("vid/7.txt", "v.mp4-x-5{;;;}sub/x.mp4-x-5{;;;}w.mp4-x-5");
         Write("alldata.txt", "../files/evil.jpg-1-1-4{,,,}360{;;;}"
-            + "t3d.jpg-1-1-9{,,,}3d{,,,}model.jpg-6{,,,}Chair;,;1,2,3;,;5,10,20;,;0,90,0{,,,}"
+            + "t3d.jpg-1-1-9{,,,}3d{,,,}model.jpg-6{,,,}Chair;,;1,2.5,3;,;5,10,20;,;0,90,0{,,,}"
             + "0912;,;35.7,51.4;,;insta;,;site;,;tg;,;IMG7;,;fb;,;VID7;,;li;,;p360.jpg;,;1{;;;}"
             + "timg.jpg-1-1-12{,,,}image{,,,}pic.jpg-1-1-7{,,,}0{,,,}0;,;0;,;0;,;shop;,;0;,;0;,;0;,;0;,;0;,;0;,;0{;;;}"
             + "tvid.jpg-1-1-12{,,,}video{,,,}clip.mp4{,,,}0{,,,}0;,;0;,;0;,;0;,;tg;,;0;,;0;,;0;,;0;,;0;,;0{;;;}"
-            + "p360.jpg-1-1-8{,,,}360");
+            + "p360.jpg-1-1-8{,,,}360{;;;}");
         data = Directory.CreateDirectory(Path.Combine(root, "data")).FullName;
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -151,11 +152,12 @@ public class AppTests : IDisposable
     public void AR_scene_places_each_target_with_its_content_and_media()
     {
         File.WriteAllText(Path.Combine(data, "LanguageSetting.txt"), "eng");
+        CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
         SceneManager.LoadScene(2);
         Frames(2);
         Assert.Equal("Keep the camera on the pattern", Find("SearchText2").GetComponent<Text>().text);
         Transform model = Find("t3d.jpg(Clone)").transform.Find("Chair(Clone)");
-        Assert.Equal("(1.0, 2.0, 3.0)", model.localPosition.ToString());
+        Assert.Equal("(1.0, 2.5, 3.0)", model.localPosition.ToString());
         Assert.Equal("(0.0, 90.0, 0.0)", model.localEulerAngles.ToString());
         Assert.Equal("(0.5, 1.0, 2.0)", model.localScale.ToString());
         Texture2D picture = (Texture2D)Find("timg.jpg(Clone)").transform.Find("Cube").GetComponent<Renderer>().material.mainTexture;
@@ -166,6 +168,7 @@ public class AppTests : IDisposable
         Assert.Equal(new[] { false, false, false, true, false, false, false, false, false, false, false }, image._Bool);
         Assert.Equal(string.Empty, image._MediaName[0]);
         Assert.Null(Find("Target3d"));
+        Assert.Null(Find("Target360"));
     }
 
     [Fact]
@@ -204,6 +207,7 @@ public class AppTests : IDisposable
         Tap("GalleryButton(Clone) Open_Gallery");
         Transform items = Find("GalleryContent").transform;
         Until(() => items.GetChild(1).GetComponent<RawImage>().texture != null);
+        Assert.Equal(2, items.childCount);
         Assert.Equal(2, items.GetChild(0).GetComponent<AspectRatioFitter>().aspectRatio);
         Assert.Equal(0.5f, items.GetChild(1).GetComponent<AspectRatioFitter>().aspectRatio);
         Assert.Equal("b", Saved("IMG7/b.jpg"));
@@ -275,6 +279,7 @@ public class AppTests : IDisposable
         Animator logo = Find("Logo").GetComponent<Animator>();
         Assert.Equal("stp_Together,stp_Rotate", string.Join(",", logo.states.Values));
         Tap("Logo TareApart");
+        Frames(1);
         Assert.Equal("stp_TareApart", logo.states[0]);
         Until(() => Find("Content") != null);
         Tap("Setting TareApart");

@@ -44,7 +44,19 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath = "";
+        static string dataPath = "";
+
+        // Main thread only, as in Unity: another thread gets an exception.
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (Runtime.mainThread != null && Runtime.mainThread != System.Threading.Thread.CurrentThread)
+                    throw new InvalidOperationException("get_persistentDataPath can only be called from the main thread.");
+                return dataPath;
+            }
+            set { dataPath = value; }
+        }
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 
