@@ -14,9 +14,9 @@ public class PathChanger : MonoBehaviour {
 	public string BundlePath,lang;
 	public UnityEngine.UI.Text SearchTXT,SearchTXT2;
 	
-    private int cou=0;
-    private GameObject[] GG = new GameObject[150];
-    private Material[] MM = new Material[150];
+    private int imageCount=0;
+    private GameObject[] imageTargets = new GameObject[150];
+    private Material[] imageMaterials = new Material[150];
     
     private void Awake()
     {
@@ -63,13 +63,11 @@ public class PathChanger : MonoBehaviour {
         {
 
         }
-        string[] ALL = new string[100];
-        ALL = downloader.text.Split(new[] { "{;;;}" }, StringSplitOptions.None);
+        string[] ALL = downloader.text.Split(new[] { "{;;;}" }, StringSplitOptions.None);
         for (int j = 0; j < ALL.Length; j++)
         {  
             print (ALL[j].Trim()); 
-            string[] One = new string[10];
-            One =ALL[j].Trim().Split(new[] { "{,,,}" }, StringSplitOptions.None);
+            string[] One = ALL[j].Trim().Split(new[] { "{,,,}" }, StringSplitOptions.None);
             if (One.Length < 2) continue;
 
             string[] url_bundle = One[0].Trim().Split(new[] { "-" }, StringSplitOptions.None);
@@ -244,17 +242,16 @@ public class PathChanger : MonoBehaviour {
                 testingAR.transform.GetComponent<ImageTargetBehaviour>().Path = Application.persistentDataPath + "/" + url_bundle[0].Trim();
                 testingAR.transform.GetComponent<ImageTargetBehaviour>().Name = j.ToString();
                 testingAR.transform.GetComponent<ImageTargetBehaviour>().name = url_bundle[0].Trim();
-                GG[cou] = Instantiate<GameObject>(testingAR);
-                Texture2D _Texture = null;
+                imageTargets[imageCount] = Instantiate<GameObject>(testingAR);
                 byte[] bytes = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + url_sub[0].Trim());
-                _Texture = new Texture2D(2, 2);
+                Texture2D _Texture = new Texture2D(2, 2);
                 _Texture.LoadImage(bytes);
                 Material curMat =
                             new Material(Shader.Find("Mobile/Diffuse"));
                 curMat.mainTexture = _Texture;
                 curMat.name = "ssss";
-                MM[cou] = (curMat);
-                cou++;
+                imageMaterials[imageCount] = curMat;
+                imageCount++;
             }
             else if (One[1] == "video")
             {
@@ -327,9 +324,9 @@ public class PathChanger : MonoBehaviour {
    
     void Start()
     {
-        for(int gg=0;gg<cou;gg++)
+        for(int i=0;i<imageCount;i++)
         {
-            (GG[gg].transform.Find("Cube").gameObject.GetComponent<MeshRenderer>() as Renderer).material = MM[gg];
+            imageTargets[i].transform.Find("Cube").gameObject.GetComponent<MeshRenderer>().material = imageMaterials[i];
         }
     }
 
