@@ -47,16 +47,16 @@ public class Loading_Dependencies : MonoBehaviour
             {
                 print(Targets[i].Trim());
 
-                string[] tt = Targets[i].Trim().Split(new string[] { "{,,,}" }, System.StringSplitOptions.None);
-                string[] tt2 = tt[0].Trim().Split(new string[] { "-" }, System.StringSplitOptions.None);
-                CheckFileName(tt2[0].Trim());
+                string[] One = Targets[i].Trim().Split(new string[] { "{,,,}" }, System.StringSplitOptions.None);
+                string[] url_bundle = One[0].Trim().Split(new string[] { "-" }, System.StringSplitOptions.None);
+                CheckFileName(url_bundle[0].Trim());
 
-                if (tt[1] == "3d")
+                if (One[1] == "3d")
                 {
-                    if (!System.IO.File.Exists(APP_Path + "/" + tt2[0].Trim()))
+                    if (!System.IO.File.Exists(APP_Path + "/" + url_bundle[0].Trim()))
                     {
                         WebClient client2 = new WebClient();
-                        client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                        client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                         while (client2.IsBusy)
@@ -67,13 +67,13 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
-                        if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + url_bundle[0].Trim());
+                        if (Data.Length != int.Parse(url_bundle[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + url_bundle[0].Trim());
 
                         WebClient client2 = new WebClient();
-                        client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                        client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                         while (client2.IsBusy)
@@ -85,15 +85,15 @@ public class Loading_Dependencies : MonoBehaviour
                     }
 
                     //Files 
-                    string[] tt3 = tt[2].Trim().Split(new string[] { "-" }, System.StringSplitOptions.None);
-                    CheckFileName(tt3[0].Trim().Replace(".jpg", string.Empty));
+                    string[] url_sub = One[2].Trim().Split(new string[] { "-" }, System.StringSplitOptions.None);
+                    CheckFileName(url_sub[0].Trim().Replace(".jpg", string.Empty));
 
 
-                    if (!System.IO.File.Exists(APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty)))
+                    if (!System.IO.File.Exists(APP_Path + "/" + url_sub[0].Trim().Replace(".jpg", string.Empty)))
                     {
                         WebClient client3 = new WebClient();
-                        client3.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                            APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
+                        client3.DownloadFile(new System.Uri(BundlePath + url_sub[0].Trim()),
+                            APP_Path + "/" + url_sub[0].Trim().Replace(".jpg", string.Empty));
 
 
                         while (client3.IsBusy)
@@ -104,14 +104,14 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
-                        if (Data.Length != int.Parse(tt3[1])) //at that case we have to re download the file
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + url_sub[0].Trim().Replace(".jpg", string.Empty));
+                        if (Data.Length != int.Parse(url_sub[1])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
+                            System.IO.File.Delete(APP_Path + "/" + url_sub[0].Trim().Replace(".jpg", string.Empty));
 
                         WebClient client3 = new WebClient();
-                        client3.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                            APP_Path + "/" + tt3[0].Trim().Replace(".jpg", string.Empty));
+                        client3.DownloadFile(new System.Uri(BundlePath + url_sub[0].Trim()),
+                            APP_Path + "/" + url_sub[0].Trim().Replace(".jpg", string.Empty));
 
 
                         while (client3.IsBusy)
@@ -122,12 +122,12 @@ public class Loading_Dependencies : MonoBehaviour
                         }
                     }
                 }
-                else if (tt[1] == "image")
+                else if (One[1] == "image")
                 {
-                    if (!System.IO.File.Exists(APP_Path + "/" + tt2[0].Trim()))
+                    if (!System.IO.File.Exists(APP_Path + "/" + url_bundle[0].Trim()))
                     {
                         WebClient client2 = new WebClient();
-                        client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                        client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                         while (client2.IsBusy)
@@ -138,13 +138,13 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
-                        if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + url_bundle[0].Trim());
+                        if (Data.Length != int.Parse(url_bundle[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + url_bundle[0].Trim());
 
                         WebClient client2 = new WebClient();
-                        client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                        client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                         while (client2.IsBusy)
@@ -154,13 +154,13 @@ public class Loading_Dependencies : MonoBehaviour
                         client2.Dispose();
                         }
                     }
-                    string[] tt3 = tt[2].Trim().Split(new string[] { "-" }, System.StringSplitOptions.None);
-                    CheckFileName(tt3[0].Trim());
-                    if (!System.IO.File.Exists(APP_Path + "/" + tt3[0].Trim()))
+                    string[] url_sub = One[2].Trim().Split(new string[] { "-" }, System.StringSplitOptions.None);
+                    CheckFileName(url_sub[0].Trim());
+                    if (!System.IO.File.Exists(APP_Path + "/" + url_sub[0].Trim()))
                     {
                         WebClient client2 = new WebClient();
-                        client2.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                            APP_Path + "/" + tt3[0].Trim());
+                        client2.DownloadFile(new System.Uri(BundlePath + url_sub[0].Trim()),
+                            APP_Path + "/" + url_sub[0].Trim());
 
                         while (client2.IsBusy)
                         {
@@ -170,13 +170,13 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt3[0].Trim());
-                        if (Data.Length != int.Parse(tt3[3])) //at that case we have to re download the file
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + url_sub[0].Trim());
+                        if (Data.Length != int.Parse(url_sub[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(APP_Path + "/" + tt3[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + url_sub[0].Trim());
                             WebClient client2 = new WebClient();
-                            client2.DownloadFile(new System.Uri(BundlePath + tt3[0].Trim()),
-                                APP_Path + "/" + tt3[0].Trim());
+                            client2.DownloadFile(new System.Uri(BundlePath + url_sub[0].Trim()),
+                                APP_Path + "/" + url_sub[0].Trim());
 
                             while (client2.IsBusy)
                             {
@@ -186,13 +186,13 @@ public class Loading_Dependencies : MonoBehaviour
                         }
                     }
                 }
-                else if (tt[1] == "video")
+                else if (One[1] == "video")
                 {
-                    if (!System.IO.File.Exists(APP_Path + "/" + tt2[0].Trim()))
+                    if (!System.IO.File.Exists(APP_Path + "/" + url_bundle[0].Trim()))
                     {
                         //At that point we have to download the file from website
                         WebClient client2 = new WebClient();
-                        client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                        client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                         while (client2.IsBusy)
@@ -203,14 +203,14 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
-                        if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + url_bundle[0].Trim());
+                        if (Data.Length != int.Parse(url_bundle[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + url_bundle[0].Trim());
 
                             //At that point we have to download the file from website
                             WebClient client2 = new WebClient();
-                            client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                            client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                             while (client2.IsBusy)
@@ -222,13 +222,13 @@ public class Loading_Dependencies : MonoBehaviour
 
                     }
                 }
-                else if (tt[1] == "360")
+                else if (One[1] == "360")
                 {
                     //Bundle 
-                    if (!System.IO.File.Exists(APP_Path + "/" + tt2[0].Trim()))
+                    if (!System.IO.File.Exists(APP_Path + "/" + url_bundle[0].Trim()))
                     {
                         WebClient client2 = new WebClient();
-                        client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                        client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                         while (client2.IsBusy)
@@ -239,14 +239,14 @@ public class Loading_Dependencies : MonoBehaviour
                     }
                     else
                     {
-                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + tt2[0].Trim());
-                        if (Data.Length != int.Parse(tt2[3])) //at that case we have to re download the file
+                        byte[] Data = System.IO.File.ReadAllBytes(APP_Path + "/" + url_bundle[0].Trim());
+                        if (Data.Length != int.Parse(url_bundle[3])) //at that case we have to re download the file
                         {
-                            System.IO.File.Delete(APP_Path + "/" + tt2[0].Trim());
+                            System.IO.File.Delete(APP_Path + "/" + url_bundle[0].Trim());
 
                             //At that point we have to download the file from website
                             WebClient client2 = new WebClient();
-                            client2.DownloadFile(new System.Uri(BundlePath + tt2[0].Trim()), APP_Path + "/" + tt2[0].Trim());
+                            client2.DownloadFile(new System.Uri(BundlePath + url_bundle[0].Trim()), APP_Path + "/" + url_bundle[0].Trim());
 
 
                             while (client2.IsBusy)
