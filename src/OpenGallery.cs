@@ -23,8 +23,7 @@ public class OpenGallery : MonoBehaviour
             www.threadPriority = ThreadPriority.High;
             while (!www.isDone)
             { }
-            string[] pics = new string[100];
-            pics = www.text.Split(new string[] { "{;;;}" }, System.StringSplitOptions.None);
+            string[] pics = www.text.Split(new string[] { "{;;;}" }, System.StringSplitOptions.None);
             if (pics.Length > 0)
             {
                 if (!System.IO.Directory.Exists(Application.persistentDataPath + "/" + URL.Trim() + "/"))
@@ -37,17 +36,16 @@ public class OpenGallery : MonoBehaviour
             for (int i = 0; i < pics.Length; i++)
             {
 
-                string[] TMP = new string[10];
-                TMP = pics[i].Split(new string[] { "-" }, System.StringSplitOptions.None);
-                if (TMP.Length < 3) continue;
-                GameObject TMPOS = Instantiate(Perfab.gameObject);
-                TMPOS.transform.SetParent(Content.transform, false);
-                TMPOS.transform.position = new Vector3(TMPOS.transform.position.x, TMPOS.transform.position.y, 0);
-                TMPOS.transform.GetComponent<loadIMG>().BundlePath = ServerSetting.Address + "/files/" + URL + "/";
-                TMPOS.transform.GetComponent<loadIMG>().IMG_Name = TMP[0];
-                TMPOS.transform.GetComponent<loadIMG>().Image_SubFolder = URL.Trim();
-                TMPOS.transform.GetComponent<UnityEngine.UI.AspectRatioFitter>().aspectRatio = float.Parse(TMP[1]) / float.Parse(TMP[2]);
-                TMPOS.transform.GetComponent<loadIMG>().Is_Started = true;
+                string[] Inner = pics[i].Split(new string[] { "-" }, System.StringSplitOptions.None);
+                if (Inner.Length < 3) continue;
+                GameObject IMG = Instantiate(Perfab.gameObject);
+                IMG.transform.SetParent(Content.transform, false);
+                IMG.transform.position = new Vector3(IMG.transform.position.x, IMG.transform.position.y, 0);
+                IMG.transform.GetComponent<loadIMG>().BundlePath = ServerSetting.Address + "/files/" + URL + "/";
+                IMG.transform.GetComponent<loadIMG>().IMG_Name = Inner[0];
+                IMG.transform.GetComponent<loadIMG>().Image_SubFolder = URL.Trim();
+                IMG.transform.GetComponent<UnityEngine.UI.AspectRatioFitter>().aspectRatio = float.Parse(Inner[1]) / float.Parse(Inner[2]);
+                IMG.transform.GetComponent<loadIMG>().Is_Started = true;
             }
         }
 
@@ -56,8 +54,8 @@ public class OpenGallery : MonoBehaviour
     }
     public void Delete_All_Component()
     {
-        int UnKnownNumber = Content.transform.childCount;
-        for (int i = UnKnownNumber - 1; i >= 0; i--)
+        int n = Content.transform.childCount;
+        for (int i = n - 1; i >= 0; i--)
         {
             Destroy(Content.transform.GetChild(i).gameObject);
         }

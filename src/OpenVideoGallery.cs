@@ -23,26 +23,25 @@ public class OpenVideoGallery : MonoBehaviour
 		Delete_All_Component();
 		// The server is asked for the list by the id with the "VID" marker removed, but files are
 		// fetched from the folder named by the full URL value.
-		String URLL = ServerSetting.Address + "/alldata.aspx?vid=" + URL.Replace("VID", string.Empty).Trim();
-		WWW ss = new WWW(URLL);
-		ss.threadPriority = ThreadPriority.High;
+		String AssetDownloadURL = ServerSetting.Address + "/alldata.aspx?vid=" + URL.Replace("VID", string.Empty).Trim();
+		WWW www = new WWW(AssetDownloadURL);
+		www.threadPriority = ThreadPriority.High;
 		// Busy-waits on the main thread, so the frame freezes until the reply arrives.
-		while (!ss.isDone)
+		while (!www.isDone)
 		{
 		}
-		String[] Values = ss.text.Split(new[] { "{;;;}" }, StringSplitOptions.None);
+		String[] Values = www.text.Split(new[] { "{;;;}" }, StringSplitOptions.None);
 		for (var i = 0; i < Values.Length; i++)
 		{
-			String[] Inner = new String[10];
 			// Each record is split on "-", so a file name containing a dash shifts the fields and
 			// fails the checks.
-			Inner = Values[i].Split(new[] { "-" }, StringSplitOptions.None);
+			String[] Inner = Values[i].Split(new[] { "-" }, StringSplitOptions.None);
 			{
 				// Only .mp4 entries that are bare file names become players; anything with a path
 				// separator is skipped.
 				if (Inner[0].Trim().ToUpper().Contains(".MP4") && IsPlainFileName(Inner[0].Trim()))
 				{
-					GameObject VID = Instantiate(Perfab.gameObject) as GameObject;
+					GameObject VID = Instantiate(Perfab.gameObject);
 					VID.transform.SetParent(Content.transform, false);
 
 					// Each player gets its own texture copy so the videos don't draw into one
