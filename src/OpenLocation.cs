@@ -8,18 +8,7 @@ public class OpenLocation : MonoBehaviour
     {
         try
         {
-            Application.OpenURL(string.Concat(new string[]
-            {
-                "geo:",
-                this.Lat,
-                ",",
-                this.Long,
-                "?q=",
-                this.Lat,
-                ",",
-                this.Long,
-                "(folan)"
-            }));
+            Application.OpenURL("geo:" + this.Lat + "," + this.Long + "?q=" + this.Lat + "," + this.Long + "(folan)");
         }
         catch
         {
