@@ -127,10 +127,10 @@ public class PathChanger : MonoBehaviour {
                 }
                 
                 string[] A_3D = One[3].Trim().Split(new[] { ";,;" }, StringSplitOptions.None);
-                Vector3 Pos = new Vector3(float.Parse(A_3D[1].Trim().Split(','). GetValue(0).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[1].Trim().Split(','). GetValue(1).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[1].Trim().Split(','). GetValue(2).ToString(), CultureInfo.InvariantCulture));
+                Vector3 Pos = new Vector3(float.Parse(A_3D[1].Trim().Split(',')[0], CultureInfo.InvariantCulture), float.Parse(A_3D[1].Trim().Split(',')[1], CultureInfo.InvariantCulture), float.Parse(A_3D[1].Trim().Split(',')[2], CultureInfo.InvariantCulture));
                 print(Pos);
-                Vector3 LPos = new Vector3(float.Parse(A_3D[3].Trim().Split(','). GetValue(0).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[3].Trim().Split(','). GetValue(1).ToString(), CultureInfo.InvariantCulture), float.Parse(A_3D[3].Trim().Split(','). GetValue(2).ToString(), CultureInfo.InvariantCulture));
-                print(LPos);
+                Vector3 Rotation = new Vector3(float.Parse(A_3D[3].Trim().Split(',')[0], CultureInfo.InvariantCulture), float.Parse(A_3D[3].Trim().Split(',')[1], CultureInfo.InvariantCulture), float.Parse(A_3D[3].Trim().Split(',')[2], CultureInfo.InvariantCulture));
+                print(Rotation);
                 
                 string[] A_32 = One[4].Trim().Split(new[] { ";,;" }, StringSplitOptions.None);
                 for (int a32 = 0; a32 < 11; a32++){
@@ -159,8 +159,8 @@ public class PathChanger : MonoBehaviour {
                 , Pos, new Quaternion(0, 0, 0, 0), Instantiate<GameObject>(testingAR).transform) as GameObject;
                 MyObj.transform.localPosition = Pos;
                 MyObj.transform.localEulerAngles = new Vector3(0, 0, 0);
-                MyObj.transform.Rotate(LPos);
-                MyObj.transform.localScale = new Vector3(float.Parse(A_3D[2].Trim().Split(','). GetValue(0).ToString(), CultureInfo.InvariantCulture) / 10.0f, float.Parse(A_3D[2].Trim().Split(','). GetValue(1).ToString(), CultureInfo.InvariantCulture) / 10.0f, float.Parse(A_3D[2].Trim().Split(','). GetValue(2).ToString(), CultureInfo.InvariantCulture) / 10.0f);
+                MyObj.transform.Rotate(Rotation);
+                MyObj.transform.localScale = new Vector3(float.Parse(A_3D[2].Trim().Split(',')[0], CultureInfo.InvariantCulture) / 10.0f, float.Parse(A_3D[2].Trim().Split(',')[1], CultureInfo.InvariantCulture) / 10.0f, float.Parse(A_3D[2].Trim().Split(',')[2], CultureInfo.InvariantCulture) / 10.0f);
                 myLoadedAssetBundle.Unload(false);
             }
             else if (One[1] == "image")
